@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CameraZConst : MonoBehaviour {
+
+	public void Start () {
+	
+	}
+
+	/// <summary>
+	/// This zeroes the roll every frame, so the camera never tilts sideways.
+	/// </summary>
+	public void Update () {
+		float zRot = 0;
+		Vector3 camRotation = gameObject.transform.eulerAngles;
+		camRotation.z = zRot;
+		gameObject.transform.eulerAngles = camRotation;
+	}
+}

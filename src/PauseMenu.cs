@@ -1,0 +1,72 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+        /// <summary>
+        /// Pause button during play; owns the scene references needed to open the pause overlay.
+        /// </summary>
+        [Serializable]
+	public class PauseMenu : MonoBehaviour
+	{
+		public  bool pause ;
+		public  GUIStyle bgStyle ;
+		private  GameObject carSound ;
+		private  PauseButton resButton ;
+		private  PauseButton restButton ;
+		private  PauseButton mainMButton ;
+		private  Joystick3 wheelText ;
+		private  PauseBg pauseBg ;
+		/// <summary>
+		/// True while the pause overlay is open; read by backButton and game to avoid reopening it
+		/// and to move the timer label.
+		/// </summary>
+		public  bool pauseMegnyitva ;
+		public  Texture2D button1 ;
+		public  Texture2D button2 ;
+		public  virtual  void  Start (  )
+		{
+			carSound = GameObject.Find("Car");
+			resButton = GameObject.Find("Resume").GetComponent(typeof(PauseButton)) as PauseButton;
+			restButton = GameObject.Find("Restart").GetComponent(typeof(PauseButton)) as PauseButton;
+			mainMButton = GameObject.Find("MainMenu").GetComponent(typeof(PauseButton)) as PauseButton;
+			pauseBg = GameObject.Find("PauseBackground").GetComponent(typeof(PauseBg)) as PauseBg;
+			wheelText = GameObject.Find("Steering Wheel").GetComponent(typeof(Joystick3)) as Joystick3;
+			guiTexture.texture = button1;
+		}
+		
+		public  virtual  void  Update (  )
+		{
+			if( Input.touchCount > 0  && (transform.GetComponent<GUITexture>() as GUITexture) .HitTest ( Input.GetTouch(0).position )  )
+			{
+				if( Input.GetTouch(0).phase == TouchPhase.Began )
+				{
+					print ( "ooooooooooooooooooooooooooooooooo" ) ;
+				}
+				if( Input.GetTouch(0).phase == TouchPhase.Ended )
+				{
+					// Opens only while the button shows its normal texture.
+					if( guiTexture.texture == button1 )
+					{
+						pauseMegjelenik (  ) ;
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Freezes time first, then shows the background and the three buttons and moves the
+		/// steering wheel away.
+		/// </summary>
+		public virtual  void  pauseMegjelenik (  )
+		{
+			Time.timeScale = 0;
+			pauseMegnyitva = true;
+			pause = true;
+			(pauseBg.transform.GetComponent<GUITexture>() as GUITexture) .enabled = true;
+			wheelText.MoveAway ();
+			resButton.ActivatePauseMenu (  ) ;
+			restButton.ActivatePauseMenu (  ) ;
+			mainMButton.ActivatePauseMenu (  ) ;
+		}
+	}
