@@ -47,6 +47,7 @@ using UnityEngine;
 			(loading.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
 			// The menu music object is destroyed when a level starts.
 			Destroy ( bgMusic ) ;
+			Main (  ) ;
 		}
 		
 		public virtual  void  Start (  )
@@ -204,7 +205,7 @@ using UnityEngine;
 		}
 		
 		/// <summary>
-		/// Main is not a Unity callback, so timerDelay stays 0 unless it is called.
+		/// Main is not a Unity callback; Awake calls it to set the two-second delay.
 		/// </summary>
 		public  virtual  void  Main (  )
 		{
