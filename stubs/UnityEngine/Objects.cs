@@ -31,7 +31,7 @@ namespace UnityEngine
 				return;
 			o.destroyed = true;
 			GameObject g = o as GameObject;
-			if (g != null)
+			if (g is object)
 			{
 				Player.objects.Remove(g);
 				foreach (Component c in g.components)
@@ -41,10 +41,18 @@ namespace UnityEngine
 				((Component)o).gameObject.components.Remove((Component)o);
 		}
 
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = new List<Object>();
+			foreach (GameObject g in Player.objects)
+				found.AddRange(g.GetComponents(type));
+			return found.ToArray();
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject g = target as GameObject;
-			(g != null ? g : ((Component)target).gameObject).kept = true;
+			(g is object ? g : ((Component)target).gameObject).kept = true;
 		}
 	}
 

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Player
 	{
-		public const float FixedStep = 0.02f;
+		const float FixedStep = 0.02f;
 		/// <summary>
 		/// One builder a scene, by scene index: it makes that scene's objects.
 		/// </summary>

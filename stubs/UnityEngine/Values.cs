@@ -133,6 +133,11 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
+
+		public override string ToString()
+		{
+			return string.Format("RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a);
+		}
 	}
 
 	public struct Rect
@@ -151,6 +156,11 @@ namespace UnityEngine
 		}
 
 		public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } }
+
+		public override string ToString()
+		{
+			return string.Format("(x {0:0.##}, y {1:0.##}, {2:0.##} by {3:0.##})", x, y, width, height);
+		}
 
 		public bool Contains(Vector2 point)
 		{
