@@ -186,7 +186,7 @@ public class Host
 			return;
 		}
 		GameObject o = Find(name);
-		output.AppendLine(name + " at " + o.transform.position + ", rotation " + o.transform.eulerAngles + (o.tag != "Untagged" ? ", tag " + o.tag : ""));
+		output.AppendLine(name + " at " + o.transform.position + ", rotation " + o.transform.eulerAngles + (o.tag != "Untagged" ? ", tag " + o.tag : "") + (o.guiTexture ? ", on screen " + o.guiTexture.GetScreenRect() : ""));
 		foreach (Component c in o.GetComponents(typeof(Component)).Where(c => !(c is Transform)))
 		{
 			IEnumerable<string> fields = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Text(f.GetValue(c)));
