@@ -133,11 +133,10 @@ public class Host
 			foreach (string name in fingers.Keys.ToList())
 			{
 				Touch t = fingers[name];
-				t.phase = TouchPhase.Stationary;
-				if (fingers[name].phase == TouchPhase.Ended)
+				if (t.phase == TouchPhase.Ended)
 					fingers.Remove(name);
 				else
-					fingers[name] = t;
+					fingers[name] = new Touch { position = t.position, phase = TouchPhase.Stationary, fingerId = t.fingerId };
 			}
 			if (Player.loads != loads)
 				output.AppendLine("scene " + Application.loadedLevel + " loaded");

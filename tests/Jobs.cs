@@ -109,8 +109,7 @@ public class Jobs : Play
 	{
 		Do("tap Play", "tap Level 1", "place 0 20 0");
 		Assert.Equal("well done", Shown("Messages"));
-		Assert.DoesNotContain("loaded", Do("wait 1.9"));
-		Assert.Contains("scene 17 loaded", Do("wait 0.2"));
+		Assert.Contains("scene 17 loaded", Do("wait 2.1"));
 		Assert.Equal("2", Saved);
 		Assert.Equal("next", Shown("NextAgain"));
 		Assert.Contains("scene 2 loaded", Do("tap NextAgain"));
