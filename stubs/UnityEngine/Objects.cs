@@ -199,8 +199,8 @@ namespace UnityEngine
 		public float motorTorque;
 		public float brakeTorque;
 		public float steerAngle;
-		public float radius = 0.5f;
-		public float suspensionDistance = 0.1f;
+		public float radius;
+		public float suspensionDistance;
 		public float rpm;
 	}
 

@@ -227,9 +227,7 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public string name;
-
-		public static implicit operator GUIStyle(string name) { return new GUIStyle { name = name }; }
+		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
 	}
 
 	/// <summary>
