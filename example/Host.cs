@@ -72,7 +72,7 @@ public class Host
 					fingers[name] = t;
 					Step(2);
 					break;
-				case "back": Input.keys.Add(KeyCode.Escape); Step(1); Input.keys.Clear(); Step(1); break;
+				case "back": Input.keys.Add(KeyCode.Escape); Step(5); Input.keys.Clear(); Step(1); break;
 				case "wait": Step((int)Math.Round(Number(w[1]) / FrameTime)); break;
 				case "hit":
 					GameObject other = GameObject.FindGameObjectWithTag(w[1]);

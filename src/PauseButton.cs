@@ -5,7 +5,8 @@ using UnityEngine;
 
         /// <summary>
         /// Shared by the Resume (1), Restart (2) and Main Menu (3) buttons; buttonNr picks the
-        /// action, and touches are ignored until ActivatePauseMenu sets pauseMenu.
+        /// action, and touches are ignored until ActivatePauseMenu sets pauseMenu and after
+        /// ResumeLevel clears it.
         /// </summary>
         [Serializable]
 	public class PauseButton : MonoBehaviour
@@ -90,8 +91,8 @@ using UnityEngine;
 		}
 		
 		/// <summary>
-		/// Hides all three pause buttons; Restart and Main Menu are looked up by object name, so
-		/// renaming them breaks resume.
+		/// Hides all three pause buttons and stops them reacting to touches; Restart and Main Menu
+		/// are looked up by object name, so renaming them breaks resume.
 		/// </summary>
 		public  virtual  void  ResumeLevel (  )
 		{
@@ -100,5 +101,8 @@ using UnityEngine;
 			(transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
 			(restButton.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
 			(mainMButton.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
+			pauseMenu = false;
+			restButton.pauseMenu = false;
+			mainMButton.pauseMenu = false;
 		}
 	}

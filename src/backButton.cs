@@ -30,9 +30,9 @@ using UnityEngine;
 		
 		public  virtual  void  Update (  )
 		{
-			// GetKey fires every frame the key is held; the pause check below stops it reopening
-			// the menu.
-			if( Application.platform == RuntimePlatform.Android  && Input.GetKey ( KeyCode.Escape )  )
+			// GetKeyDown fires once a press, so a key still held after a scene loads does not act
+			// on that scene too.
+			if( Application.platform == RuntimePlatform.Android  && Input.GetKeyDown ( KeyCode.Escape )  )
 			{
 				 int levelNr = Application.loadedLevel ;
 				switch( levelNr )

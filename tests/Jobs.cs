@@ -142,6 +142,7 @@ public class Jobs : Play
 		Assert.Equal(timeLeft, Get<game>("game").timeLeft);
 		Do("tap Resume");
 		Assert.Equal((1f, null, null, 0.15f), (Time.timeScale, Shown("PauseBackground"), Shown("Resume"), wheel.position.x));
+		Assert.DoesNotContain("loaded", Do("tap Restart", "tap MainMenu"));
 		string restart = Do("tap Pause Button", "tap Restart");
 		Assert.Contains("scene 1 loaded", restart);
 		Assert.Contains("ad: interstitial shown", restart);
@@ -156,7 +157,9 @@ public class Jobs : Play
 		Do("tap Play", "tap Level 1", "back");
 		Assert.True(Get<PauseMenu>("Pause Button").pauseMegnyitva);
 		Do("tap MainMenu", "tap Play");
-		Assert.Contains("scene 0 loaded", Do("back"));
+		string back = Do("back");
+		Assert.Contains("scene 0 loaded", back);
+		Assert.DoesNotContain("the game quit", back);
 		Assert.Contains("the game quit", Do("back"));
 	}
 

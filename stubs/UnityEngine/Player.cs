@@ -39,6 +39,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			Input.touches = new Touch[0];
 			Input.keys.Clear();
+			Input.held.Clear();
 			GUI.labels.Clear();
 		}
 
@@ -67,6 +68,7 @@ namespace UnityEngine
 			CallAll("Update");
 			GUI.labels.Clear();
 			CallAll("OnGUI");
+			Input.held = new HashSet<KeyCode>(Input.keys);
 			if (pending >= 0)
 				Load(pending);
 		}
@@ -181,16 +183,17 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// What the host set for this frame.
+	/// What the host set for this frame, and the keys held in the frame before.
 	/// </summary>
 	public static class Input
 	{
 		public static Touch[] touches = new Touch[0];
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> held = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !held.Contains(key); }
 	}
 
 	/// <summary>
