@@ -11,9 +11,8 @@ public class CameraZConst : MonoBehaviour {
 	/// This zeroes the roll every frame, so the camera never tilts sideways.
 	/// </summary>
 	public void Update () {
-		float zRot = 0;
 		Vector3 camRotation = gameObject.transform.eulerAngles;
-		camRotation.z = zRot;
+		camRotation.z = 0;
 		gameObject.transform.eulerAngles = camRotation;
 	}
 }

@@ -48,7 +48,6 @@ public class Car : MonoBehaviour {
 	}
 	
 	public void FixedUpdate () {
-		bool scriptBoolTemp = true;
 		// carSpeed updates only while the brake is released. It stays fixed for the whole press,
 		// so the branch chosen below does not change mid-press.
 		if (joyBrake.tapCount == 0)
@@ -60,7 +59,7 @@ public class Car : MonoBehaviour {
 			
 		// With the brake held or the level cleared, the car brakes hard while moving. Within ±0.1
 		// it drives backwards instead.
-		if ((joyBrake.tapCount > 0)||(clear == scriptBoolTemp))
+		if ((joyBrake.tapCount > 0)||(clear == true))
 		{
 			if ((carSpeed > 0.1f)||(carSpeed < -0.1f))
 			{

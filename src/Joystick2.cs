@@ -31,10 +31,7 @@ public class Joystick2 : MonoBehaviour {
 	
 	public void Update () 
 	{
-		float alphaTemp;
 		Color color;
-		float alpha;
-		Color color2;
 		int tempCount = Input.touchCount;
 		
 		// With no touches at all, the pad is released and the joystick returns to its start
@@ -60,19 +57,17 @@ public class Joystick2 : MonoBehaviour {
 					{
 						tapCount = 1;
 						
-						alphaTemp = 0.5F;
 						color = gui.color;
-						color.a = alphaTemp;
+						color.a = 0.5F;
 						gui.color = color;
 					}
 					if ((Input.GetTouch(i).phase == TouchPhase.Ended))
 					{
 						tapCount = 0;
 						
-						alpha = 0.25F;
-						color2 = gui.color;
-						color2.a = alpha;
-						gui.color = color2;
+						color = gui.color;
+						color.a = 0.25F;
+						gui.color = color;
 					}
 				}
 			}

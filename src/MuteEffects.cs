@@ -11,10 +11,9 @@ public class MuteEffects : MonoBehaviour {
 	public Car carSound;
 		
 	public void Start () {
-		bool x = true;
 		sfxOnOff = GameObject.Find("Sfx").GetComponent<Sfx>();
 		// The start texture reflects the current Sfx flag.
-		if (sfxOnOff.sfxSound == x)
+		if (sfxOnOff.sfxSound)
 		{
 			guiTexture.texture = button1;
 		}

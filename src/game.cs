@@ -57,7 +57,6 @@ using UnityEngine;
 		
 		public  virtual  void  Update (  )
 		{
-			const bool cicaTesoString = true ;
 			// Minutes and seconds come from the remaining time; e.g. 95.7 s gives 1 and 35.
 			min = (int)(timeLeft / 60);
 			sec = (int)(timeLeft % 60);
@@ -96,7 +95,7 @@ using UnityEngine;
 			}
 			// Parking only counts if neither a crash nor a timeout happened first; NextLevel stops
 			// the timer.
-			if( carParked == cicaTesoString  && !crashed  && !outOfTime )
+			if( carParked  && !crashed  && !outOfTime )
 			{
 				NextLevel (  ) ;
 			}
