@@ -23,10 +23,10 @@ public class Joystick2 : MonoBehaviour {
 	{
 		joyTrans = transform;
 		oJoyPos = joyTrans.position;
-		gui = (GUITexture)GetComponent(typeof(GUITexture));
+		gui = GetComponent<GUITexture>();
 		carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
-		brake = (GUITexture)GameObject.Find("Brake Pad").GetComponent(typeof(GUITexture));
-		gas = (GUITexture)GameObject.Find("Gas Pad").GetComponent(typeof(GUITexture));
+		brake = GameObject.Find("Brake Pad").GetComponent<GUITexture>();
+		gas = GameObject.Find("Gas Pad").GetComponent<GUITexture>();
 	}
 	
 	public void Update () 

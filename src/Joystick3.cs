@@ -15,7 +15,7 @@ public class Joystick3 : MonoBehaviour {
 	public void Start ()
 	{
 		oJoyPos = transform.position;
-		gui = (GUITexture)GetComponent(typeof(GUITexture));
+		gui = GetComponent<GUITexture>();
 		carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
 	}
 	

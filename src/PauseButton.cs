@@ -25,16 +25,16 @@ using UnityEngine;
 		private  backButton loading ;
 		public  virtual  void  Start (  )
 		{
-			(transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
+			transform.GetComponent<GUITexture>().enabled = false;
 			pauseMenu = false;
-			sfxOnOff = GameObject.Find("Sfx").GetComponent(typeof(Sfx)) as Sfx;
+			sfxOnOff = GameObject.Find("Sfx").GetComponent<Sfx>();
 			guiTexture.texture = button1;
 		}
 		
 		public  virtual  void  Update (  )
 		{
 			// Only the first touch is checked, so a second finger cannot press a button.
-			if( pauseMenu  && Input.touchCount > 0  && (transform.GetComponent<GUITexture>() as GUITexture) .HitTest ( Input.GetTouch(0).position )  )
+			if( pauseMenu  && Input.touchCount > 0  && transform.GetComponent<GUITexture>().HitTest ( Input.GetTouch(0).position )  )
 			{
 				if( Input.GetTouch(0).phase == TouchPhase.Began )
 				{
@@ -51,11 +51,11 @@ using UnityEngine;
 					// the background, brings the wheel back and restores time.
 					if( buttonNr == 1 )
 					{
-						pauseBg = GameObject.Find("PauseBackground").GetComponent(typeof(PauseBg)) as PauseBg;
-						 pauseMenuScript = GameObject.Find("Pause Button").GetComponent(typeof(PauseMenu)) as PauseMenu;
-						 wheelText = GameObject.Find("Steering Wheel").GetComponent(typeof(Joystick3)) as Joystick3;
+						pauseBg = GameObject.Find("PauseBackground").GetComponent<PauseBg>();
+						 pauseMenuScript = GameObject.Find("Pause Button").GetComponent<PauseMenu>();
+						 wheelText = GameObject.Find("Steering Wheel").GetComponent<Joystick3>();
 						pauseMenuScript.pauseMegnyitva = false;
-						(pauseBg.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
+						pauseBg.transform.GetComponent<GUITexture>().enabled = false;
 						wheelText.MoveBack ();
 						// Time.timeScale must return to 1 before leaving the pause, or the level
 						// stays frozen.
@@ -68,15 +68,15 @@ using UnityEngine;
 						// Reset before reloading, since timeScale carries over to the next scene
 						// and pausing left it at 0.
 						Time.timeScale = 1;
-						 loading = GameObject.Find("BackButton").GetComponent(typeof(backButton)) as backButton;
-						(loading.transform.GetComponent<GUITexture>() as GUITexture) .enabled = true;
+						 loading = GameObject.Find("BackButton").GetComponent<backButton>();
+						loading.transform.GetComponent<GUITexture>().enabled = true;
 						Application.LoadLevel ( Application.loadedLevel );
 					}
 					if( buttonNr == 3 )
 					{
 						Time.timeScale = 1;
-						 loading = GameObject.Find("BackButton").GetComponent(typeof(backButton)) as backButton;
-						(loading.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
+						 loading = GameObject.Find("BackButton").GetComponent<backButton>();
+						loading.transform.GetComponent<GUITexture>().enabled = false;
 						Application.LoadLevel ( 0 );
 					}
 				}
@@ -87,7 +87,7 @@ using UnityEngine;
 		{
 			print ( "zsfsxzagfvxszgvxszgvf" ) ;
 			pauseMenu = true;
-			(transform.GetComponent<GUITexture>() as GUITexture) .enabled = true;
+			transform.GetComponent<GUITexture>().enabled = true;
 		}
 		
 		/// <summary>
@@ -96,11 +96,11 @@ using UnityEngine;
 		/// </summary>
 		public  virtual  void  ResumeLevel (  )
 		{
-			restButton = GameObject.Find("Restart").GetComponent(typeof(PauseButton)) as PauseButton;
-			mainMButton = GameObject.Find("MainMenu").GetComponent(typeof(PauseButton)) as PauseButton;
-			(transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
-			(restButton.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
-			(mainMButton.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
+			restButton = GameObject.Find("Restart").GetComponent<PauseButton>();
+			mainMButton = GameObject.Find("MainMenu").GetComponent<PauseButton>();
+			transform.GetComponent<GUITexture>().enabled = false;
+			restButton.transform.GetComponent<GUITexture>().enabled = false;
+			mainMButton.transform.GetComponent<GUITexture>().enabled = false;
 			pauseMenu = false;
 			restButton.pauseMenu = false;
 			mainMButton.pauseMenu = false;

@@ -27,17 +27,17 @@ using UnityEngine;
 		public  virtual  void  Start (  )
 		{
 			carSound = GameObject.Find("Car");
-			resButton = GameObject.Find("Resume").GetComponent(typeof(PauseButton)) as PauseButton;
-			restButton = GameObject.Find("Restart").GetComponent(typeof(PauseButton)) as PauseButton;
-			mainMButton = GameObject.Find("MainMenu").GetComponent(typeof(PauseButton)) as PauseButton;
-			pauseBg = GameObject.Find("PauseBackground").GetComponent(typeof(PauseBg)) as PauseBg;
-			wheelText = GameObject.Find("Steering Wheel").GetComponent(typeof(Joystick3)) as Joystick3;
+			resButton = GameObject.Find("Resume").GetComponent<PauseButton>();
+			restButton = GameObject.Find("Restart").GetComponent<PauseButton>();
+			mainMButton = GameObject.Find("MainMenu").GetComponent<PauseButton>();
+			pauseBg = GameObject.Find("PauseBackground").GetComponent<PauseBg>();
+			wheelText = GameObject.Find("Steering Wheel").GetComponent<Joystick3>();
 			guiTexture.texture = button1;
 		}
 		
 		public  virtual  void  Update (  )
 		{
-			if( Input.touchCount > 0  && (transform.GetComponent<GUITexture>() as GUITexture) .HitTest ( Input.GetTouch(0).position )  )
+			if( Input.touchCount > 0  && transform.GetComponent<GUITexture>().HitTest ( Input.GetTouch(0).position )  )
 			{
 				if( Input.GetTouch(0).phase == TouchPhase.Began )
 				{
@@ -63,7 +63,7 @@ using UnityEngine;
 			Time.timeScale = 0;
 			pauseMegnyitva = true;
 			pause = true;
-			(pauseBg.transform.GetComponent<GUITexture>() as GUITexture) .enabled = true;
+			pauseBg.transform.GetComponent<GUITexture>().enabled = true;
 			wheelText.MoveAway ();
 			resButton.ActivatePauseMenu (  ) ;
 			restButton.ActivatePauseMenu (  ) ;

@@ -21,11 +21,11 @@ using UnityEngine;
 		private  backButton loading ;
 		public  virtual  void  Awake (  )
 		{
-			 saveLevelScript = GameObject.Find("SaveLoad").GetComponent(typeof(SaveFile)) as SaveFile;
-			sfxOnOff = GameObject.Find("Sfx").GetComponent(typeof(Sfx)) as Sfx;
-			 musicOnOff = GameObject.Find("BackgroundMusic").GetComponent(typeof(BackgroundMusic)) as BackgroundMusic;
-			loading = GameObject.Find("BackButton").GetComponent(typeof(backButton)) as backButton;
-			(loading.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
+			 saveLevelScript = GameObject.Find("SaveLoad").GetComponent<SaveFile>();
+			sfxOnOff = GameObject.Find("Sfx").GetComponent<Sfx>();
+			 musicOnOff = GameObject.Find("BackgroundMusic").GetComponent<BackgroundMusic>();
+			loading = GameObject.Find("BackButton").GetComponent<backButton>();
+			loading.transform.GetComponent<GUITexture>().enabled = false;
 		}
 		
 		public  virtual  void  Start (  )
@@ -45,7 +45,7 @@ using UnityEngine;
 		public  virtual  void  Update (  )
 		{
 			// Locked buttons (button3) never react to touches.
-			if( guiTexture.texture == button1  || guiTexture.texture == button2 )if( Input.touchCount > 0  && (transform.GetComponent<GUITexture>() as GUITexture) .HitTest ( Input.GetTouch(0).position )  )
+			if( guiTexture.texture == button1  || guiTexture.texture == button2 )if( Input.touchCount > 0  && transform.GetComponent<GUITexture>().HitTest ( Input.GetTouch(0).position )  )
 			{
 				if( Input.GetTouch(0).phase == TouchPhase.Began )
 				{
@@ -59,7 +59,7 @@ using UnityEngine;
 				if( Input.GetTouch(0).phase == TouchPhase.Ended )
 				{
 					guiTexture.texture = button1;
-					(loading.transform.GetComponent<GUITexture>() as GUITexture) .enabled = true;
+					loading.transform.GetComponent<GUITexture>().enabled = true;
 					Application.LoadLevel ( LevelNr );
 				}
 			}

@@ -12,7 +12,7 @@ using UnityEngine;
 		private  Car carScript ;
 		public  virtual  void  Awake (  )
 		{
-			carScript = GameObject.FindGameObjectWithTag("car").GetComponent(typeof(Car)) as Car;
+			carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
 		}
 		
 		public  virtual  void  OnCollisionEnter ( Collision col  )

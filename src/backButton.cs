@@ -24,7 +24,7 @@ using UnityEngine;
 		
 		public  virtual  void  Start (  )
 		{
-			(transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
+			transform.GetComponent<GUITexture>().enabled = false;
 			DontDestroyOnLoad ( this ) ;
 		}
 		
@@ -60,7 +60,7 @@ using UnityEngine;
 					case 3:
 					case 2:
 					case 1:
-						 pauseMenu = GameObject.Find("Pause Button").GetComponent(typeof(PauseMenu)) as PauseMenu;
+						 pauseMenu = GameObject.Find("Pause Button").GetComponent<PauseMenu>();
 						if( !pauseMenu.pauseMegnyitva )
 						{
 							pauseMenu.pauseMegjelenik (  );

@@ -38,13 +38,13 @@ using UnityEngine;
 		
 		public  virtual  void  Awake (  )
 		{
-			carScript = GameObject.FindGameObjectWithTag("car").GetComponent(typeof(Car)) as Car;
-			 saveLevelScript = GameObject.Find("SaveLoad").GetComponent(typeof(SaveFile)) as SaveFile;
+			carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
+			 saveLevelScript = GameObject.Find("SaveLoad").GetComponent<SaveFile>();
 			 bgMusic = GameObject.Find("BackgroundMusic");
-			messages = GameObject.Find("Messages").GetComponent(typeof(Messages)) as Messages;
-			pauseMenuScript = GameObject.Find("Pause Button").GetComponent(typeof(PauseMenu)) as PauseMenu;
-			loading = GameObject.Find("BackButton").GetComponent(typeof(backButton)) as backButton;
-			(loading.transform.GetComponent<GUITexture>() as GUITexture) .enabled = false;
+			messages = GameObject.Find("Messages").GetComponent<Messages>();
+			pauseMenuScript = GameObject.Find("Pause Button").GetComponent<PauseMenu>();
+			loading = GameObject.Find("BackButton").GetComponent<backButton>();
+			loading.transform.GetComponent<GUITexture>().enabled = false;
 			// The menu music object is destroyed when a level starts.
 			Destroy ( bgMusic ) ;
 			Main (  ) ;

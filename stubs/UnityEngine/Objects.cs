@@ -97,7 +97,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
 		public Transform transform { get { return gameObject.transform; } }
