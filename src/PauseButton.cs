@@ -21,7 +21,7 @@ using UnityEngine;
 		private  PauseButton mainMButton ;
 		public  PauseBg pauseBg ;
 		private  PauseMenu pauseMenuScript ;
-		private  Joystick3 wheelText ;
+		private  Joystick3 steeringWheel ;
 		private  backButton loading ;
 		public  virtual  void  Start (  )
 		{
@@ -53,10 +53,10 @@ using UnityEngine;
 					{
 						pauseBg = GameObject.Find("PauseBackground").GetComponent<PauseBg>();
 						 pauseMenuScript = GameObject.Find("Pause Button").GetComponent<PauseMenu>();
-						 wheelText = GameObject.Find("Steering Wheel").GetComponent<Joystick3>();
+						 steeringWheel = GameObject.Find("Steering Wheel").GetComponent<Joystick3>();
 						pauseMenuScript.pauseMegnyitva = false;
 						pauseBg.transform.GetComponent<GUITexture>().enabled = false;
-						wheelText.MoveBack ();
+						steeringWheel.MoveBack ();
 						// Time.timeScale must return to 1 before leaving the pause, or the level
 						// stays frozen.
 						Time.timeScale = 1;

@@ -15,7 +15,7 @@ using UnityEngine;
 		private  PauseButton resButton ;
 		private  PauseButton restButton ;
 		private  PauseButton mainMButton ;
-		private  Joystick3 wheelText ;
+		private  Joystick3 steeringWheel ;
 		private  PauseBg pauseBg ;
 		/// <summary>
 		/// True while the pause overlay is open; read by backButton and game to avoid reopening it
@@ -31,7 +31,7 @@ using UnityEngine;
 			restButton = GameObject.Find("Restart").GetComponent<PauseButton>();
 			mainMButton = GameObject.Find("MainMenu").GetComponent<PauseButton>();
 			pauseBg = GameObject.Find("PauseBackground").GetComponent<PauseBg>();
-			wheelText = GameObject.Find("Steering Wheel").GetComponent<Joystick3>();
+			steeringWheel = GameObject.Find("Steering Wheel").GetComponent<Joystick3>();
 			guiTexture.texture = button1;
 		}
 		
@@ -64,7 +64,7 @@ using UnityEngine;
 			pauseMegnyitva = true;
 			pause = true;
 			pauseBg.transform.GetComponent<GUITexture>().enabled = true;
-			wheelText.MoveAway ();
+			steeringWheel.MoveAway ();
 			resButton.ActivatePauseMenu (  ) ;
 			restButton.ActivatePauseMenu (  ) ;
 			mainMButton.ActivatePauseMenu (  ) ;

@@ -140,10 +140,10 @@ using UnityEngine;
 		
 		public  virtual  void  LoadNewLevel (  )
 		{
-			 int levelToload ;
+			 int lastLevel ;
 			 int curentLevel ;
 			 int unlockedLevels ;
-			levelToload = Application.levelCount;
+			lastLevel = Application.levelCount;
 			curentLevel = Application.loadedLevel;
 			unlockedLevels = saveLevelScript.Load (  );
 			// Only raises the saved unlock, never lowers it when replaying earlier levels.
@@ -156,8 +156,8 @@ using UnityEngine;
 			AdmobAd.Instance().ShowInterstitialAd();
 			// With levelCount scenes, levels below levelCount − 3 go through the last scene; later
 			// ones return to scene 0.
-			levelToload -= 3;
-			if( curentLevel < levelToload )
+			lastLevel -= 3;
+			if( curentLevel < lastLevel )
 			{
 				Application.LoadLevel ( Application.levelCount - 1 );
 			}
